@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class PlaySoundUI : MonoBehaviour
+{
+    public void PlaySound()
+    {
+        string a = LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[SessionManager.currentPaintingMaskIndex].SOUNDS_LOCATION;
+        AudioClip[] audioclips = Resources.LoadAll<AudioClip>(a);
+        // Range(int, int) excludes the upper bound. With no clips b is 0, and the length check
+        // skips playback.
+        int b = UnityEngine.Random.Range(0, audioclips.Length);
+        if (audioclips.Length>0)
+        {
+            MusicManager.instance.PlayMusic(audioclips[b]);
+        }
+     }
+}
