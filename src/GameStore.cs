@@ -150,6 +150,7 @@ public class GameStore : MonoBehaviour  {
     }
 
     public void PurchaseItem(string id) {
+        InAppBilling.Billing.Purchase(id, PurchaseSuccessful, PurchaseCanceled);
     }
 
     /// <summary>
