@@ -193,11 +193,14 @@ namespace UnityEngine {
             if (pendingScene != null) LoadPendingScene();
             Time.deltaTime = deltaTime;
             Input.NextFrame(key, mouse);
-            MonoBehaviour[] all = roots.ToArray().SelectMany(g => g.Tree()).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
-            foreach (MonoBehaviour b in all) {
-                if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            // Start before a component's first Update, for those that a Start activates too.
+            for (bool again = true; again;) {
+                again = false;
+                foreach (MonoBehaviour b in Behaviours()) {
+                    if (Runs(b) && !b.started) { b.started = again = true; Call(b, "Start"); }
+                }
             }
-            foreach (MonoBehaviour b in all) {
+            foreach (MonoBehaviour b in Behaviours()) {
                 if (Runs(b) && b.started) Call(b, "Update");
             }
             LeanTween.Update(deltaTime);
@@ -215,6 +218,7 @@ namespace UnityEngine {
             InAppBilling.Billing.paid = false;
         }
 
+        static MonoBehaviour[] Behaviours() => roots.ToArray().SelectMany(g => g.Tree()).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy;
 
         static void LoadPendingScene() {
