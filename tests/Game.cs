@@ -16,7 +16,7 @@ static class Game {
 
     /// <summary>A new run of the program; a restart when the data path of the last run is given.</summary>
     public static void Start(string dataPath = null) {
-        DataPath = dataPath ?? Directory.CreateTempSubdirectory().FullName;
+        DataPath = dataPath ?? Path.Combine(AppContext.BaseDirectory, "runs", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
         Engine.Reset();
         // The game's statics start empty in a new process.
