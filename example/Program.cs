@@ -19,7 +19,12 @@ public static class Program {
         Start();
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null) {
-            Act(line);
+            try {
+                Act(line);
+            } catch (Exception e) {
+                // A mistyped action, or what the game threw in answer to it, as Unity's console shows it.
+                Console.WriteLine("Error: " + e.Message);
+            }
         }
     }
 
