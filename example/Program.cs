@@ -37,15 +37,20 @@ public static class Program {
     public static void Act(string line) {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
-        GameObject target = words.Length > 1 && (words[0] == "click" || words[0] == "slide") ? Find(words[1]) : null;
-        if (target == null && (words[0] == "click" || words[0] == "slide")) {
-            Console.WriteLine("No active object " + (words.Length > 1 ? words[1] : "named"));
-            return;
+        GameObject target = null;
+        if (words[0] == "click" || words[0] == "slide") {
+            target = words.Length > 1 ? Find(words[1]) : null;
+            if (target == null) {
+                Console.WriteLine("No active object " + (words.Length > 1 ? words[1] : "named"));
+                return;
+            }
         }
         switch (words[0]) {
             case "click":
-                if (target.GetComponent<Button>()) target.GetComponent<Button>().onClick.Invoke();
-                else if (target.GetComponent<Toggle>()) target.GetComponent<Toggle>().isOn = !target.GetComponent<Toggle>().isOn;
+                Button button = target.GetComponent<Button>();
+                Toggle toggle = target.GetComponent<Toggle>();
+                if (button) button.onClick.Invoke();
+                else if (toggle) toggle.isOn = !toggle.isOn;
                 else target.SendMessage("OnMouseDown");
                 break;
             case "slide":
@@ -77,17 +82,20 @@ public static class Program {
     /// <summary>The first active object that the path names.</summary>
     public static GameObject Find(string path) {
         string[] names = path.Split('/');
-        return Active(Engine.Roots.Select(g => g.transform)).FirstOrDefault(g => Named(g.transform, names, names.Length - 1));
+        return ActiveObjects().FirstOrDefault(g => Named(g.transform, names, names.Length - 1));
     }
 
     static bool Named(Transform t, string[] names, int i) =>
         t != null && t.name == names[i] && (i == 0 || Named(t.parent, names, i - 1));
 
+    /// <summary>Every active object of the loaded scenes, parents before their children.</summary>
+    static IEnumerable<GameObject> ActiveObjects() => Active(Engine.Roots.Select(g => g.transform));
+
     static IEnumerable<GameObject> Active(IEnumerable<Transform> level) =>
         level.Where(t => t.gameObject.activeSelf).SelectMany(t => Active(t.children).Prepend(t.gameObject));
 
     static void Look() {
-        foreach (GameObject g in Active(Engine.Roots.Select(r => r.transform))) {
+        foreach (GameObject g in ActiveObjects()) {
             var parts = new List<string> { g.name };
             Vector3 p = g.transform.position;
             if (p.x != 0 || p.y != 0) parts.Add("at " + p);

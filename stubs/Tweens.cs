@@ -89,7 +89,6 @@ namespace EnhancedUI.EnhancedScroller {
             for (int i = 0; i < Delegate.GetNumberOfCells(this); i++) {
                 EnhancedScrollerCellView cell = Delegate.GetCellView(this, i, i);
                 cell.name = "Cell" + i;
-                cell.transform.SetParent(transform, false);
                 cell.transform.position = transform.position - new Vector3(0, y, 0);
                 y += Delegate.GetCellViewSize(this, i);
                 cells.Add(cell);
