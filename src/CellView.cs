@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using EnhancedUI.EnhancedScroller;
 
 /// <summary>
-/// One cell shows two pictures: the level at cellIndex and the next one.
+/// One cell shows two pictures: the level at cellIndex and the next one, if there is one.
 /// </summary>
 public class CellView : EnhancedScrollerCellView
 {
@@ -45,7 +45,7 @@ public class CellView : EnhancedScrollerCellView
 
         Debug.Log("item lock statussss " + cellIndex);
 
-        // Reads the current category, so cellIndex + 1 must be inside its LEVELS_LIST.
+        // Reads the current category; a cellIndex + 1 past its LEVELS_LIST counts as free.
         if (LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[cellIndex].PURCHASE_TYPE == PurchaseType.Free)
         {
             Debug.Log("cell 1 lock free status");
@@ -66,7 +66,7 @@ public class CellView : EnhancedScrollerCellView
             lockButton1.SetActive(true);
         }
         
-        if (LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[cellIndex+1].PURCHASE_TYPE == PurchaseType.Free)
+        if (cellIndex + 1 >= LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST.Count || LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[cellIndex+1].PURCHASE_TYPE == PurchaseType.Free)
         {
             Debug.Log("cell 2 lock free status");
 
@@ -88,13 +88,14 @@ public class CellView : EnhancedScrollerCellView
     }
 
     /// <summary>
-    /// data1 fills the first picture slot and data2 the second.
+    /// data1 fills the first picture slot and data2 the second; a null data2 hides the second.
     /// </summary>
     public void SetData(ScrollData data1, ScrollData data2)
 	{
         //set sketchImage
         sketchImage1.sprite = data1.sketchSprite;
-        sketchImage2.sprite = data2.sketchSprite;
+        sketchImage2.gameObject.SetActive(data2 != null);
+        sketchImage2.sprite = data2 != null ? data2.sketchSprite : null;
     }
 
     //Called on Button Click

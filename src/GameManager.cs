@@ -26,6 +26,7 @@ public class GameManager : MonoBehaviour {
         }
         else if (instance != this) {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         // Every finished rewarded video is routed to WatchVideoCallBack.

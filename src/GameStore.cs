@@ -28,6 +28,7 @@ public class GameStore : MonoBehaviour  {
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         // Levels are loaded here so Start can read CategoriesList.

@@ -53,6 +53,7 @@ public class GenericPopup : MonoBehaviour {
         HeadingText1.text = heading;
         MessageText1.text = msg;
         PopUpPanel1.SetActive(true);
+        okButton.onClick.RemoveAllListeners();
         okButton.onClick.AddListener(delegate {
             PopUpPanel1.SetActive(false);
         });

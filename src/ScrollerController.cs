@@ -33,9 +33,9 @@ public class ScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
 
     public int GetNumberOfCells(EnhancedScroller scroller)
     {
-        // Each row shows two pictures, and integer division drops an odd last picture: 7 levels
-        // give 3 rows, so picture 7 never appears.
-        return _data.Count / 2;
+        // Each row shows two pictures, and an odd last picture gets a row of its own: 7 levels
+        // give 4 rows.
+        return (_data.Count + 1) / 2;
     }
 
     public float GetCellViewSize(EnhancedScroller scroller, int dataIndex)
@@ -49,13 +49,14 @@ public class ScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
         CellView cellView = scroller.GetCellView(cellViewPrefab) as CellView;
         cellView.cellButtonClicked = CellButtonClicked;
 
-        int curDataIndex = _data.Count / 2;
+        int curDataIndex = (_data.Count + 1) / 2;
+        int second = 1 + (dataIndex % curDataIndex) * 2;
 
         // Row r shows pictures 2r and 2r+1, so row 3 shows 6 and 7. The index passed here is the
-        // left picture's.
+        // left picture's. An odd last row has no second picture, and no lock shows for it.
         cellView.SetIndex(((dataIndex % curDataIndex) * 2));
-        cellView.SetData(_data[(dataIndex % curDataIndex) * 2], _data[1 + (dataIndex % curDataIndex) * 2]);
-        cellView.LockStatus(LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[((dataIndex % curDataIndex) * 2)].PURCHASE_TYPE, LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[((dataIndex % curDataIndex) * 2) + 1].PURCHASE_TYPE);
+        cellView.SetData(_data[(dataIndex % curDataIndex) * 2], second < _data.Count ? _data[second] : null);
+        cellView.LockStatus(LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[((dataIndex % curDataIndex) * 2)].PURCHASE_TYPE, second < _data.Count ? LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[second].PURCHASE_TYPE : PurchaseType.Free);
         index++;
 
         return cellView;

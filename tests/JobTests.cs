@@ -45,8 +45,11 @@ public class JobTests {
     [Fact]
     public void J3_back_and_escape_lead_from_painting_to_selection_to_main_menu_and_out() {
         Game.Start();
+        Pallet pallet = GameStore.PalletsDictionary["pallet1"];
         Game.Act("click Play", "click Cell0/Picture1", "click Back");
         Assert.NotNull(Game.Find("Cell0"));
+        // The reloaded Menu's second store leaves the first one's pallets in place.
+        Assert.Same(pallet, GameStore.PalletsDictionary["pallet1"]);
         Game.Act("click Back");
         Assert.NotNull(Game.Find("Play"));
         Game.Act("click Play", "click Cell0/Picture1", "key Escape");

@@ -46,11 +46,15 @@ public class RuleTests {
     }
 
     [Fact]
-    public void An_odd_last_picture_is_left_out_of_the_grid() {
+    public void An_odd_last_picture_gets_a_row_of_its_own_that_lock_updates_pass_over() {
         Game.Start();
         LoadJSON.CategoriesList[0].LEVELS_LIST.Add(new Level { ID = "level5", IMAGE_THUMB = "Pictures/blank" });
-        Game.Act("click Play");
-        Assert.NotNull(Game.Find("Cell1"));
-        Assert.Null(Game.Find("Cell2"));
+        Advertisement.result = ShowResult.Finished;
+        Game.Act("click Play", "click Cell1/Picture1", "click Yes");
+        Assert.NotNull(Game.Find("PopUpPanel1"));
+        Assert.Null(Game.Find("Cell2/Picture2"));
+        Assert.Null(Game.Find("Cell2/Lock2"));
+        Game.Act("click Cell2/Picture1");
+        Assert.Equal(4, SessionManager.currentPaintingMaskIndex);
     }
 }
