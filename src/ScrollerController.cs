@@ -49,7 +49,7 @@ public class ScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
         CellView cellView = scroller.GetCellView(cellViewPrefab) as CellView;
         cellView.cellButtonClicked = CellButtonClicked;
 
-        int curDataIndex = (_data.Count + 1) / 2;
+        int curDataIndex = GetNumberOfCells(scroller);
         int second = 1 + (dataIndex % curDataIndex) * 2;
 
         // Row r shows pictures 2r and 2r+1, so row 3 shows 6 and 7. The index passed here is the
