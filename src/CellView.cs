@@ -32,15 +32,15 @@ public class CellView : EnhancedScrollerCellView
     {
         // Subscribe only while active so disabled cells get no lock updates and the static event
         // does not keep them.
-        GameStore.OnLockStatusUpdate += GameManager_OnLockStatusUpdate;
+        GameStore.OnLockStatusUpdate += GameStore_OnLockStatusUpdate;
     }
 
     void OnDisable()
     {
-        GameStore.OnLockStatusUpdate -= GameManager_OnLockStatusUpdate;
+        GameStore.OnLockStatusUpdate -= GameStore_OnLockStatusUpdate;
     }
 
-    private void GameManager_OnLockStatusUpdate()
+    private void GameStore_OnLockStatusUpdate()
     {
 
         Debug.Log("item lock statussss " + cellIndex);

@@ -55,8 +55,8 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    public void BuyPalletClicked(Pallet pItem) {
-        tempPallet = pItem;
+    public void BuyPalletClicked(Pallet pPallet) {
+        tempPallet = pPallet;
         GenericPopup.instance.ShowPopup("Information", "Watch Video To Unlock This Item.\n Click \"Yes\" To Watch Video.", null, () => {
             videoReward = "pallet";
             UnityAdsController.instance.showRewardedVideo();

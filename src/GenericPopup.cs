@@ -29,12 +29,12 @@ public class GenericPopup : MonoBehaviour {
         DontDestroyOnLoad(gameObject);
     }
    
-    public void ShowPopup(string heading, string msg, Sprite spite, UnityAction yesCallBack, UnityAction noCallback) {
+    public void ShowPopup(string heading, string msg, Sprite sprite, UnityAction yesCallBack, UnityAction noCallback) {
         HeadingText.text = heading;
         MessageText.text = msg;
         // A null sprite keeps the image from the previous popup.
-        if (spite != null) {
-            ToolImage.sprite = spite;
+        if (sprite != null) {
+            ToolImage.sprite = sprite;
         }
         // Listeners are cleared first so Yes and No run only the callbacks from the latest call.
         YesButton.onClick.RemoveAllListeners();

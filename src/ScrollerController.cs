@@ -19,10 +19,10 @@ public class ScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
 
         for (int i = 0; i < LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST.Count; i++)
         {
-            Sprite Image = Resources.Load<Sprite>(LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[i].IMAGE_THUMB);
+            Sprite thumb = Resources.Load<Sprite>(LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[i].IMAGE_THUMB);
             ScrollData d = new ScrollData()
             {
-                sketchSprite = Image
+                sketchSprite = thumb
             };
             _data.Add(d);
         }
@@ -49,14 +49,14 @@ public class ScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
         CellView cellView = scroller.GetCellView(cellViewPrefab) as CellView;
         cellView.cellButtonClicked = CellButtonClicked;
 
-        int curDataIndex = GetNumberOfCells(scroller);
-        int second = 1 + (dataIndex % curDataIndex) * 2;
+        int rowCount = GetNumberOfCells(scroller);
+        int second = 1 + (dataIndex % rowCount) * 2;
 
         // Row r shows pictures 2r and 2r+1, so row 3 shows 6 and 7. The index passed here is the
         // left picture's. An odd last row has no second picture, and no lock shows for it.
-        cellView.SetIndex(((dataIndex % curDataIndex) * 2));
-        cellView.SetData(_data[(dataIndex % curDataIndex) * 2], second < _data.Count ? _data[second] : null);
-        cellView.LockStatus(LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[((dataIndex % curDataIndex) * 2)].PURCHASE_TYPE, second < _data.Count ? LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[second].PURCHASE_TYPE : PurchaseType.Free);
+        cellView.SetIndex(((dataIndex % rowCount) * 2));
+        cellView.SetData(_data[(dataIndex % rowCount) * 2], second < _data.Count ? _data[second] : null);
+        cellView.LockStatus(LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[((dataIndex % rowCount) * 2)].PURCHASE_TYPE, second < _data.Count ? LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[second].PURCHASE_TYPE : PurchaseType.Free);
         index++;
 
         return cellView;
