@@ -71,13 +71,13 @@ public class MusicManager : MonoBehaviour
     /// <summary>
     /// Neither setter saves to PlayerPrefs, so the next Start restores the saved value.
     /// </summary>
-    public void MusicVolume(int a)
+    public void MusicVolume(int volume)
     {
-        musicAudioSource.volume=a;
+        musicAudioSource.volume=volume;
     }
 
-    public void SoundVolume(float a)
+    public void SoundVolume(float volume)
     {
-        soundsAudioSource.volume = a;
+        soundsAudioSource.volume = volume;
     }
 }

@@ -4,14 +4,14 @@ public class PlaySoundUI : MonoBehaviour
 {
     public void PlaySound()
     {
-        string a = LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[SessionManager.currentPaintingMaskIndex].SOUNDS_LOCATION;
-        AudioClip[] audioclips = Resources.LoadAll<AudioClip>(a);
-        // Range(int, int) excludes the upper bound. With no clips b is 0, and the length check
-        // skips playback.
-        int b = UnityEngine.Random.Range(0, audioclips.Length);
+        string soundsLocation = LoadJSON.CategoriesList[SessionManager.currentCategory].LEVELS_LIST[SessionManager.currentPaintingMaskIndex].SOUNDS_LOCATION;
+        AudioClip[] audioclips = Resources.LoadAll<AudioClip>(soundsLocation);
+        // Range(int, int) excludes the upper bound. With no clips clipIndex is 0, and the length
+        // check skips playback.
+        int clipIndex = UnityEngine.Random.Range(0, audioclips.Length);
         if (audioclips.Length>0)
         {
-            MusicManager.instance.PlayMusic(audioclips[b]);
+            MusicManager.instance.PlayMusic(audioclips[clipIndex]);
         }
      }
 }

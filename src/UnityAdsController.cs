@@ -38,12 +38,11 @@ public class UnityAdsController : MonoBehaviour
 
     void Start()
     {
-        // The Android id is used on every platform.
-        string _gameId = androidGameId;
-        // Initialise only once, and only where ads are supported.
+        // Initialise only once, and only where ads are supported. The Android id is used on every
+        // platform.
         if (Advertisement.isSupported && !Advertisement.isInitialized)
         {
-            Advertisement.Initialize(_gameId, testMode);
+            Advertisement.Initialize(androidGameId, testMode);
         }
     }
 
