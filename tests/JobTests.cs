@@ -8,12 +8,12 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the design, J1 to J12, played through the example's scenes.</summary>
+/// <summary>One test a job, played through the example's scenes.</summary>
 public class JobTests {
     static Color Red => new Color(1, 0, 0);
 
     [Fact]
-    public void J1_start_loads_the_pictures_saves_the_default_locks_and_reads_them_back() {
+    public void Start_loads_the_pictures_saves_the_default_locks_and_reads_them_back() {
         Game.Start();
         Assert.Equal(4, LoadJSON.CategoriesList[0].LEVELS_LIST.Count);
         Assert.Equal(new[] { "Free", "Free", "WatchVideo", "InAppPurchase" }, new[] { "level1", "level2", "level3", "level4" }.Select(Game.Pref));
@@ -30,7 +30,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J2_play_shows_the_pictures_two_to_a_row_with_a_lock_on_each_locked_one() {
+    public void Play_shows_the_pictures_two_to_a_row_with_a_lock_on_each_locked_one() {
         Game.Start();
         Game.Act("click Play", "wait 1");
         Assert.Null(Game.Find("MainMenu"));
@@ -43,7 +43,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J3_back_and_escape_lead_from_painting_to_selection_to_main_menu_and_out() {
+    public void Back_and_escape_lead_from_painting_to_selection_to_main_menu_and_out() {
         Game.Start();
         Pallet pallet = GameStore.PalletsDictionary["pallet1"];
         Game.Act("click Play", "click Cell0/Picture1", "click Back");
@@ -62,7 +62,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J4_a_free_picture_opens_for_painting() {
+    public void A_free_picture_opens_for_painting() {
         Game.Start();
         Game.Act("click Play", "click Cell0/Picture2");
         Assert.Equal(1, SessionManager.currentPaintingMaskIndex);
@@ -71,7 +71,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J5_a_locked_picture_unlocks_only_after_a_finished_video_or_a_paid_purchase() {
+    public void A_locked_picture_unlocks_only_after_a_finished_video_or_a_paid_purchase() {
         Game.Start();
         Game.Act("click Play", "click Cell1/Picture1", "click No");
         Assert.Null(Game.Find("PopUpPanel"));
@@ -90,7 +90,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J6_brush_paints_fill_stops_at_a_line_and_clear_restores_the_picture() {
+    public void Brush_paints_fill_stops_at_a_line_and_clear_restores_the_picture() {
         Game.Start();
         Game.Act("click Play", "click Cell0/Picture1", "touch " + string.Join(" ", Enumerable.Range(0, 17).Select(i => "32 " + i * 4)));
         Game.Act("click red", "click Fill", "touch 5 5");
@@ -103,7 +103,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J7_a_free_colour_paints_and_a_locked_one_unlocks_through_its_video_or_purchase() {
+    public void A_free_colour_paints_and_a_locked_one_unlocks_through_its_video_or_purchase() {
         Game.Start();
         Game.Act("click Play", "click Cell0/Picture1", "click red", "click green", "click Yes", "click blue", "click Yes");
         Assert.Equal(Red, MobilePaint.instance.paintColor);
@@ -121,7 +121,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J8_tools_set_the_brush_size_the_mode_the_pallet_scroll_and_the_start_colour() {
+    public void Tools_set_the_brush_size_the_mode_the_pallet_scroll_and_the_start_colour() {
         Game.Start();
         Game.Act("click Play", "click Cell0/Picture1", "slide BrushSize 12.7", "click Fill");
         Assert.Equal(12, MobilePaint.instance.brushSize);
@@ -135,14 +135,14 @@ public class JobTests {
     }
 
     [Fact]
-    public void J9_the_sound_button_plays_a_clip_of_the_pictures_sound_folder() {
+    public void The_sound_button_plays_a_clip_of_the_pictures_sound_folder() {
         Game.Start();
         Game.Act("click Play", "click Cell0/Picture1", "click Sound");
         Assert.Contains("[Music] plays silent", Game.Output.ToString());
     }
 
     [Fact]
-    public void J10_share_saves_the_painting_sends_it_and_the_ad_services_take_turns() {
+    public void Share_saves_the_painting_sends_it_and_the_ad_services_take_turns() {
         Game.Start();
         Game.Act("click Play", "click Cell0/Picture1", "touch 10 10", "click Share");
         string file = Directory.GetFiles(Game.DataPath, "*.png").Single();
@@ -157,7 +157,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J11_settings_move_the_buttons_and_the_volumes_are_saved_for_the_next_start() {
+    public void Settings_move_the_buttons_and_the_volumes_are_saved_for_the_next_start() {
         Game.Start();
         Game.Act("click SettingsToggle", "wait 0.5");
         Assert.Equal(300, Game.Find("MusicToggle").transform.position.y, 1);
@@ -169,7 +169,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void J12_an_unlock_survives_a_restart() {
+    public void An_unlock_survives_a_restart() {
         Game.Start();
         Advertisement.result = ShowResult.Finished;
         Game.Act("click Play", "click Cell1/Picture1", "click Yes");
